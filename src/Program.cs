@@ -24,9 +24,9 @@ namespace count_lines {
                     totalReadableLines += lines.Count(text => text.Trim().Length > 2);
                     totalCharacters += lines.Sum(t => t.Length);
 
-                    // Starting at curlen - 1 keeps the last character of the current folder name,
-                    // e.g. folder C:\src (length 6) and file C:\src\a.cs print as c\a.cs.
-                    Console.WriteLine("READ {0} LINES - {1}", lines.Length, file.Substring(curlen - 1));
+                    // Starting at curlen prints the path from the current folder on,
+                    // e.g. folder C:\src (length 6) and file C:\src\a.cs print as \a.cs.
+                    Console.WriteLine("READ {0} LINES - {1}", lines.Length, file.Substring(curlen));
                     foreach (string text in lines) {
                         int linelen = text.Length;
                         // Strict comparison keeps the first of several equally long lines.
